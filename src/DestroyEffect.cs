@@ -1,0 +1,21 @@
+using UnityEngine;
+using System.Collections;
+
+public class DestroyEffect : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		StartCoroutine (waitAndDestroyEffetc ());
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	IEnumerator waitAndDestroyEffetc(){
+		// The effect lives for 1 second.
+		yield return new WaitForSeconds(1f);
+		Destroy(this.gameObject);
+	}
+}
