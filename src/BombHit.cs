@@ -23,9 +23,9 @@ public class BombHit : MonoBehaviour {
 	float buttonWidth;
 	
 	int target;
-	int shieldLevel;
-	int bombLevel;
-	int bonusLevelInterval;
+	public int shieldLevel;
+	public int bombLevel;
+	public int bonusLevelInterval;
 	int level;
 
 	// Use this for initialization
@@ -34,7 +34,8 @@ public class BombHit : MonoBehaviour {
 		lastLevelScore = PlayerPrefs.GetInt ("LevelEndScore", 0);
 		score = PlayerPrefs.GetInt ("Score", 0);
 		thighScore = PlayerPrefs.GetInt ("thighScore", 0);
-		thighScore = PlayerPrefs.GetInt ("Target", 0);
+		target = PlayerPrefs.GetInt ("Target", 0);
+		level = PlayerPrefs.GetInt ("Level", 1);
 		
 		// Integer division. At a height of 1920 the buttons are 160 px high and 566.4 px wide.
 		buttonHeight = Screen.height / 12;
@@ -53,6 +54,7 @@ public class BombHit : MonoBehaviour {
 		GUI.Label( new Rect(0,43,buttonWidth, 40), "Score " + score.ToString(), textStyle );
 		if( GUI.Button( new Rect(0,100,buttonWidth, buttonHeight), string.Empty, retryStyle ) )
 		{
+			retryLevelButton ();
 		}
 		
 		if (level >= bombLevel) {
@@ -103,6 +105,7 @@ public class BombHit : MonoBehaviour {
 		if(level >= shieldLevel ){
 			PlayerPrefs.SetInt ("isShield", 1);
 		}
+		SceneManager.LoadScene("Main");
 	}
 	
 }

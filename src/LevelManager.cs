@@ -127,6 +127,12 @@ public class LevelManager : MonoBehaviour {
 		
 	}
 
+	public void levelButton(int levelId){
+		level_Id = levelId;
+		levelSelectionScreen.SetActive (false);
+		replayLevel ();
+	}
+
 	public void main_Menu(){
 		Time.timeScale = 1;
 		SceneManager.LoadScene (0);

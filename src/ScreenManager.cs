@@ -15,7 +15,7 @@ public class ScreenManager : MonoBehaviour {
 	public GameObject[] soundButtons;
 	public Text totalCashText;
 	/// <summary>
-	/// Set from elsewhere to start loading the "Main" scene; cleared on the next frame so the load
+	/// Set by levelButton to start loading the "Main" scene; cleared on the next frame so the load
 	/// starts once.
 	/// </summary>
 	public static bool processLoadingLevel = false;
@@ -233,5 +233,13 @@ public class ScreenManager : MonoBehaviour {
 	}
 
 	public void buttonRate(){
+		Application.OpenURL ("https://play.google.com/store/apps/details?id=" + Application.identifier);
+	}
+
+	public void levelButton(int levelId){
+		LevelManager.level_Id = levelId;
+		levelSelectionScreen.SetActive (false);
+		loadingScreen.SetActive (true);
+		processLoadingLevel = true;
 	}
 }
