@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public static class Scenes {
 
-	public const int levelCount = 3;
+	const int levelCount = 3;
 	static bool registered;
 
 	public static void Register () {

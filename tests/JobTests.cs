@@ -211,6 +211,15 @@ public class JobTests {
 	}
 
 	[Fact]
+	public void LevelIdsPastTheEndStayOnTheLastLevel () {
+		InMain ();
+		Open (7);
+		Assert.True (Live ("Level2"));
+		Do ("click LevelManager nextLevelButton\nframes 250");
+		Assert.True (Live ("Level2") && LevelManager.level_Id == 2);
+	}
+
+	[Fact]
 	public void TheShootButtonFiresOneBallForwardThatIsGoneAfterFiveSeconds () {
 		InMain ();
 		Do ("click ShootButtons ShootButton\nframes 2");
