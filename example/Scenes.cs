@@ -35,10 +35,6 @@ public static class Scenes {
 		return go;
 	}
 
-	static Text Label (string name, GameObject parent) {
-		return Add<Text> (name, parent);
-	}
-
 	static T Asset<T> (string name) where T : Object, new() {
 		return new T { name = name };
 	}
@@ -65,7 +61,7 @@ public static class Scenes {
 		menu.loadingScreen = loading.gameObject;
 		menu.loadingCube = loading.loadingCube = Add<PlayerRotation> ("LoadingCube").gameObject;
 		menu.loadingBarSlider = Add<Image> ("LoadingBar", menu.loadingScreen);
-		menu.loadingPercentageText = Label ("LoadingText", menu.loadingScreen);
+		menu.loadingPercentageText = Add<Text> ("LoadingText", menu.loadingScreen);
 		menu.levelSelectionScreen = Make ("LevelSelection", canvas);
 		LevelButtons (menu.levelSelectionScreen);
 		menu.ballSelectionScreen = Make ("BallSelection", canvas);
@@ -73,7 +69,7 @@ public static class Scenes {
 			var ball = Make ("Ball" + i, menu.ballSelectionScreen);
 			var icon = ball.AddComponent<BallIcon> ();
 			icon.ballId = i;
-			icon.ballPriceText = Label ("Price" + i, ball);
+			icon.ballPriceText = Add<Text> ("Price" + i, ball);
 			var buy = ball.AddComponent<BallBuyButton> ();
 			buy.ballId = i;
 			buy.ballBuyButton = Make ("BuyButton" + i, ball);
@@ -85,7 +81,7 @@ public static class Scenes {
 		menu.windowPreClose = Make ("QuitDialog", canvas);
 		menu.shareGameScreen = Make ("ShareScreen", canvas);
 		Add<Test> ("ShareButton", menu.shareGameScreen);
-		menu.totalCashText = Label ("CashText", canvas);
+		menu.totalCashText = Add<Text> ("CashText", canvas);
 		menu.soundButtons = Pair ("Sound", canvas);
 		menu.gameManagerPrefab = Prefab ("GameManager");
 		Add<HighScore> ("HighScore");
@@ -96,9 +92,9 @@ public static class Scenes {
 		var canvas = Make ("Canvas");
 		levels.loadingScreen = Make ("Loading", canvas);
 		levels.loadingBarSlider = Add<Image> ("LoadingBar", levels.loadingScreen);
-		levels.loadingPercentageText = Label ("LoadingText", levels.loadingScreen);
-		levels.levelRewardText = Label ("RewardText", canvas);
-		levels.totalCashText = Label ("CashText", canvas);
+		levels.loadingPercentageText = Add<Text> ("LoadingText", levels.loadingScreen);
+		levels.levelRewardText = Add<Text> ("RewardText", canvas);
+		levels.totalCashText = Add<Text> ("CashText", canvas);
 		levels.levelCompletedScreen = Make ("LevelCompleted", canvas, false);
 		var booom = Add<BombHit> ("LevelFailed", canvas, false);
 		booom.shieldLevel = 2;
