@@ -62,8 +62,8 @@ public class BombHit : MonoBehaviour {
 		}
 		
 		// Runs on every OnGUI pass, so the scene loads as soon as level is a multiple of
-		// bonusLevelInterval.
-		if (level % bonusLevelInterval == 0) {
+		// bonusLevelInterval; with no interval set there is no bonus level.
+		if (bonusLevelInterval > 0 && level % bonusLevelInterval == 0) {
 			PlayerPrefs.SetInt ("isBonus", 1);
 			SceneManager.LoadScene("Main");
 		}
@@ -91,6 +91,7 @@ public class BombHit : MonoBehaviour {
 		PlayerPrefs.SetInt ("LevelEndScore", score);
 		PlayerPrefs.SetInt("thighScore", thighScore);
 		PlayerPrefs.SetInt ("Target", target);
+		PlayerPrefs.SetInt ("TimeLimit", timeLimit);
 		
 		Application.Quit();
 	}

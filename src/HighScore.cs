@@ -55,12 +55,12 @@ public class HighScore : MonoBehaviour
 						temp.Add (temp_scores);
 				} else {
 						scoresCount = 1;
-						while (scoresCount <= temp.Count && scoresCount <= 10) {
+						while (scoresCount <= temp.Count + 1 && scoresCount <= 10) {
 					
 								// Inserts before the first lower score, so a tie goes after the
-								// existing entry. A score lower than every stored entry is not
-								// inserted.
-								if (score > temp [scoresCount - 1].score) {
+								// existing entry. A score lower than every stored entry goes last
+								// while the table has a free slot.
+								if (scoresCount > temp.Count || score > temp [scoresCount - 1].score) {
 										Scores temp_scores = new Scores ();
 
 										temp_scores.name = name;

@@ -23,6 +23,6 @@ public class TimeUP : MonoBehaviour {
 		gameObject.transform.position -= new Vector3(0f,0f,0.05f);
 		// Alpha rises 0.05 per frame, so it is fully opaque after 20 frames, well before the
 		// two-second life ends.
-		GetComponent<Renderer> ().material.color += new Color (1f,1f,1f,0.05f);
+		GetComponent<Renderer> ().material.color += new Color (0f,0f,0f,0.05f);
 	}
 }

@@ -342,13 +342,13 @@ public class JobTests {
 
 	[Fact]
 	public void QuitKeepsTheLevelScoresAndTargetAndNewGameOnlyTheHighScore () {
-		foreach (string key in new [] { "Level", "LevelEndScore", "thighScore", "Target", "Score", "TotalCash" }) {
+		foreach (string key in new [] { "Level", "LevelEndScore", "thighScore", "Target", "TimeLimit", "Score", "TotalCash" }) {
 			PlayerPrefs.SetInt (key, key.Length + 1);
 		}
 		InMain ();
 		Main.isBombHit = true;
 		Do ("frames 2\nclick LevelFailed quitGameButton");
-		Assert.Equal (new [] { "Level", "LevelEndScore", "Target", "thighScore" }, PlayerPrefs.values.Keys);
+		Assert.Equal (new [] { "Level", "LevelEndScore", "Target", "TimeLimit", "thighScore" }, PlayerPrefs.values.Keys);
 		Assert.True (PlayerPrefs.values.All (kv => kv.Value == (kv.Key.Length + 1).ToString ()));
 		Assert.True (Application.quitRequested);
 		Application.quitRequested = false;
