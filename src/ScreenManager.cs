@@ -56,8 +56,8 @@ public class ScreenManager : MonoBehaviour {
 		// duplicates it.
 		if (PlayerInfo.isGameStartedForFirstTime == true) {
 			PlayerInfo.isGameStartedForFirstTime = false;
-			GameObject gameManger = ( GameObject) Instantiate (gameManagerPrefab, transform.position, Quaternion.identity);
-			gameManger.name = "GameManager";
+			GameObject gameManager = Instantiate (gameManagerPrefab, transform.position, Quaternion.identity);
+			gameManager.name = "GameManager";
 		}
 	}
 
