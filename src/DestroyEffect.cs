@@ -5,7 +5,7 @@ public class DestroyEffect : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		StartCoroutine (waitAndDestroyEffetc ());
+		StartCoroutine (waitAndDestroyEffect ());
 	}
 	
 	// Update is called once per frame
@@ -13,7 +13,7 @@ public class DestroyEffect : MonoBehaviour {
 	
 	}
 
-	IEnumerator waitAndDestroyEffetc(){
+	IEnumerator waitAndDestroyEffect(){
 		// The effect lives for 1 second.
 		yield return new WaitForSeconds(1f);
 		Destroy(this.gameObject);

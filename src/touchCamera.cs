@@ -33,7 +33,7 @@ public class touchCamera : MonoBehaviour
 		void Start ()
 {
 			isTouch = true;
-			StartCoroutine(waitAndDeactiveTouch());
+			StartCoroutine(waitAndDeactivateTouch());
 			
 
 				Vector3 angles = transform.eulerAngles;
@@ -47,7 +47,7 @@ public class touchCamera : MonoBehaviour
 						rigidbody.freezeRotation = true;
 		}
 
-	IEnumerator waitAndDeactiveTouch(){
+	IEnumerator waitAndDeactivateTouch(){
 		yield return new WaitForSeconds(0.1f);
 		isTouch = false;
 	}
