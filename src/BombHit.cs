@@ -82,13 +82,13 @@ public class BombHit : MonoBehaviour {
 
 		// Reads the values to keep before DeleteAll clears them.
 		int levelTemp = PlayerPrefs.GetInt ("Level", 1);
-		int score = PlayerPrefs.GetInt ("LevelEndScore", 0);
+		int levelEndScore = PlayerPrefs.GetInt ("LevelEndScore", 0);
 		
 		int timeLimit = PlayerPrefs.GetInt ("TimeLimit", 0);
 		
 		PlayerPrefs.DeleteAll ();
 		PlayerPrefs.SetInt ("Level", levelTemp);
-		PlayerPrefs.SetInt ("LevelEndScore", score);
+		PlayerPrefs.SetInt ("LevelEndScore", levelEndScore);
 		PlayerPrefs.SetInt("thighScore", thighScore);
 		PlayerPrefs.SetInt ("Target", target);
 		PlayerPrefs.SetInt ("TimeLimit", timeLimit);
